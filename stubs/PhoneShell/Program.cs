@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using LensApp;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
@@ -64,6 +65,10 @@ static string Shows(object element)
             return "rotation " + transform.Rotation;
         case VideoBrush brush:
             return "brush showing " + Shows(brush.Source);
+        case Image image:
+            return "image showing " + Shows(image.Source);
+        case BitmapImage bitmap:
+            return "a picture of " + bitmap.Data.Length + " bytes";
         case PhotoCaptureDevice camera when camera.IsOpen:
             return "camera " + camera.SensorLocation + " " + camera.CaptureResolution.Width + "x" + camera.CaptureResolution.Height
                 + ", flash " + (camera.GetProperty(KnownCameraPhotoProperties.FlashMode) ?? "not set")

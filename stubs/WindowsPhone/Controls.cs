@@ -1,5 +1,6 @@
 // Stand-in for the few phone controls and media types that the app's XAML and pages use.
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Media;
 
 namespace System.Windows.Controls
@@ -14,6 +15,11 @@ namespace System.Windows.Controls
     public class TextBlock : FrameworkElement
     {
         public string Text { get; set; }
+    }
+
+    public class Image : FrameworkElement
+    {
+        public ImageSource Source { get; set; }
     }
 }
 
@@ -42,5 +48,25 @@ namespace System.Windows.Media
         public double CenterX { get; set; }
 
         public double CenterY { get; set; }
+    }
+
+    public abstract class ImageSource
+    {
+    }
+}
+
+namespace System.Windows.Media.Imaging
+{
+    public class BitmapImage : ImageSource
+    {
+        // The picture's bytes, as read by SetSource.
+        public byte[] Data { get; private set; }
+
+        public void SetSource(Stream streamSource)
+        {
+            MemoryStream copy = new MemoryStream();
+            streamSource.CopyTo(copy);
+            Data = copy.ToArray();
+        }
     }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using LensApp.Resources;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
@@ -32,6 +34,8 @@ namespace LensApp.Tests
         static object EncodeOrientation(MainPage page) => Camera(page).GetProperty(KnownCameraGeneralProperties.EncodeWithOrientation);
 
         static TextBlock FlashStatus(MainPage page) => (TextBlock)page.FindName("FlashStatus");
+
+        static void TakePicture(MainPage page) => ((Grid)page.FindName("ContentPanel")).DeliverTap();
 
         [Fact]
         public void StartsFromTheTile()
@@ -101,6 +105,44 @@ namespace LensApp.Tests
             Assert.True(failed);
             Assert.Same(page, App.RootFrame.Content);
             Assert.True(Camera(page).IsOpen);
+            Assert.Null(App.RootFrame.RemoveBackEntry());
+        }
+
+        [Fact]
+        public void TakesAPictureThatThePreviewShows()
+        {
+            byte[] scene = { 0xFF, 0xD8, 7, 42, 0xFF, 0xD9 };
+            PhotoCaptureDevice.Scene = scene;
+            MainPage page = Start();
+            PhotoCaptureDevice camera = Camera(page);
+            TakePicture(page);
+            Assert.Equal(scene, ((MemoryStream)((App)Application.Current).CapturedImage).ToArray());
+            // The Preview reads from where the stream stands, so this also shows that it stood at 0.
+            Preview preview = Assert.IsType<Preview>(App.RootFrame.Content);
+            Assert.Equal(scene, ((BitmapImage)((Image)preview.FindName("PreviewImage")).Source).Data);
+            Assert.False(camera.IsOpen);
+        }
+
+        [Fact]
+        public void BackFromThePreviewReopensTheViewfinder()
+        {
+            MainPage page = Start();
+            PhotoCaptureDevice first = Camera(page);
+            FlashStatus(page).DeliverTap();
+            TakePicture(page);
+            Assert.True(App.RootFrame.PressBack());
+            Assert.Same(page, App.RootFrame.Content);
+            Assert.NotSame(first, Camera(page));
+            Assert.True(Camera(page).IsOpen);
+            Assert.Equal("Flash on", FlashStatus(page).Text);
+        }
+
+        [Fact]
+        public void FastResumeClearsTheBackStack()
+        {
+            TakePicture(Start());
+            App.RootFrame.FastResume(new Uri(Tile, UriKind.Relative));
+            Assert.True(Camera((MainPage)App.RootFrame.Content).IsOpen);
             Assert.Null(App.RootFrame.RemoveBackEntry());
         }
     }
