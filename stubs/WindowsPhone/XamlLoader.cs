@@ -59,12 +59,13 @@ namespace System.Windows
                 if (owned.Length == 2)
                 {
                     PropertyInfo property = Property(type, owned[1]);
+                    object current = property.GetValue(target);
                     foreach (XElement item in child.Elements())
                     {
                         object value = Create(item, component);
-                        if (property.GetValue(target) is IDictionary dictionary)
+                        if (current is IDictionary dictionary)
                             dictionary.Add(item.Attribute(X + "Key").Value, value);
-                        else if (property.GetValue(target) is IList list)
+                        else if (current is IList list)
                             list.Add(value);
                         else
                             property.SetValue(target, value);
