@@ -48,8 +48,7 @@ namespace LensApp
             ApplyOrientation();
             //initialize flash
             isFlashEnabled = true;
-            // The label and isFlashEnabled are set without writing FlashMode, so the first tap on
-            // the toggle always sets the flash to Off.
+            camera.SetProperty(KnownCameraPhotoProperties.FlashMode, FlashState.On);
             FlashStatus.Text = "Flash on";
             //connect preview stream to shutter brush
             video.SetSource(camera);
