@@ -59,9 +59,9 @@ namespace LensApp
             //release camera resource when other page is hit
             if (camera != null)
             {
-                // The camera is disposed but the field keeps the reference; OnNavigatedTo opens a
-                // new device before any further use.
+                // Cleared so that nothing reaches the disposed device before a new one is open.
                 camera.Dispose();
+                camera = null;
             }
         }
 
@@ -72,6 +72,10 @@ namespace LensApp
         /// <param name="gestureEventArgs"></param>
         private async void OnTakePictureClicked(object sender, System.Windows.Input.GestureEventArgs gestureEventArgs)
         {
+            if (camera == null)
+            {
+                return;
+            }
             //Prepare capture stream, and start the sequence
             //##NOTE: Number of frames for normal capture, Burst mode, and HDR mode available from PhotoCaptureDevice.SupportedPhotographicSequenceFrames
             var sequence = camera.CreateCaptureSequence(1);
@@ -163,6 +167,10 @@ namespace LensApp
         //toggle flash on bottom left in take picture page
         private void OnChangeFlashStatus(object sender, EventArgs e)
         {
+            if (camera == null)
+            {
+                return;
+            }
             // isFlashEnabled must track the last value written to FlashMode, because each tap
             // flips it.
             if (isFlashEnabled)

@@ -130,11 +130,13 @@ namespace LensApp.Tests
             PhotoCaptureDevice first = Camera(page);
             FlashStatus(page).DeliverTap();
             TakePicture(page);
+            App.RootFrame.Turn(PageOrientation.LandscapeRight);
             Assert.True(App.RootFrame.PressBack());
             Assert.Same(page, App.RootFrame.Content);
             Assert.NotSame(first, Camera(page));
             Assert.True(Camera(page).IsOpen);
             Assert.Equal("Flash on", FlashStatus(page).Text);
+            Assert.Equal(180, EncodeOrientation(page));
         }
 
         [Fact]
