@@ -15,33 +15,9 @@ namespace LensApp {
         /// <summary>
         /// The root frame of the Phone Application.
         /// </summary>
-        public static Microsoft.Phone.Controls.PhoneApplicationFrame RootFrame
-        {
-          get
-          {
-            return App.rootFrame;
-          }
-          private set
-          {
-            App.rootFrame = value;
-          }
-        }
+        public static Microsoft.Phone.Controls.PhoneApplicationFrame RootFrame { get; private set; }
 
-        private static Microsoft.Phone.Controls.PhoneApplicationFrame rootFrame;
-
-        public System.IO.Stream CapturedImage
-        {
-          get
-          {
-            return this.capturedImage;
-          }
-          set
-          {
-            this.capturedImage = value;
-          }
-        }
-
-        private System.IO.Stream capturedImage;
+        public System.IO.Stream CapturedImage { get; set; }
 
         private bool phoneApplicationInitialized = false;
         
