@@ -106,14 +106,14 @@ namespace LensApp {
             // Create the frame but don't set it as RootVisual yet; this allows the splash
             // screen to remain active until the application is ready to render.
             RootFrame = new Microsoft.Phone.Controls.PhoneApplicationFrame();
-            ((System.Windows.Controls.Frame)(RootFrame)).UriMapper = new UriMapper();
-            ((System.Windows.Controls.Frame)(RootFrame)).Navigated += this.CompleteInitializePhoneApplication;
+            RootFrame.UriMapper = new UriMapper();
+            RootFrame.Navigated += this.CompleteInitializePhoneApplication;
             
             // Handle navigation failures
-            ((System.Windows.Controls.Frame)(RootFrame)).NavigationFailed += new System.Windows.Navigation.NavigationFailedEventHandler(this.RootFrame_NavigationFailed);
+            RootFrame.NavigationFailed += new System.Windows.Navigation.NavigationFailedEventHandler(this.RootFrame_NavigationFailed);
 
             // Handle reset requests for clearing the backstack
-            ((System.Windows.Controls.Frame)(RootFrame)).Navigated += this.CheckForResetNavigation;
+            RootFrame.Navigated += this.CheckForResetNavigation;
             
             // Ensure we don't initialize again
             phoneApplicationInitialized = true;
@@ -127,7 +127,7 @@ namespace LensApp {
                 RootVisual = RootFrame;
             
             // Remove this handler since it is no longer needed
-            ((System.Windows.Controls.Frame)(RootFrame)).Navigated -= this.CompleteInitializePhoneApplication;
+            RootFrame.Navigated -= this.CompleteInitializePhoneApplication;
         }
 
         private void CheckForResetNavigation(object sender, System.Windows.Navigation.NavigationEventArgs e)
@@ -135,13 +135,13 @@ namespace LensApp {
             // If the app has received a 'reset' navigation, then we need to check
             // on the next navigation to see if the page stack should be reset
             if (e.NavigationMode == System.Windows.Navigation.NavigationMode.Reset)
-                ((System.Windows.Controls.Frame)(RootFrame)).Navigated += this.ClearBackStackAfterReset;
+                RootFrame.Navigated += this.ClearBackStackAfterReset;
         }
 
         private void ClearBackStackAfterReset(object sender, System.Windows.Navigation.NavigationEventArgs e)
         {
             // Unregister the event so it doesn't get called again
-            ((System.Windows.Controls.Frame)(RootFrame)).Navigated -= this.ClearBackStackAfterReset;
+            RootFrame.Navigated -= this.ClearBackStackAfterReset;
 
             // Only clear the stack for 'new' (forward) and 'refresh' navigations
             if (e.NavigationMode != System.Windows.Navigation.NavigationMode.New && e.NavigationMode != System.Windows.Navigation.NavigationMode.Refresh)
