@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Devices;
 using Microsoft.Phone.Controls;
-using Microsoft.Phone.Info;
 using Windows.Phone.Media.Capture;
 
 namespace LensApp
@@ -27,8 +26,6 @@ namespace LensApp
 
         protected override async void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
-            string deviceName = DeviceStatus.DeviceName;
-
             // Setting up a resolution of 16:9 for exact coordinates on preview and not on camera size. 
             // ##Note: This resolution is available on WP8
             Windows.Foundation.Size res = new Windows.Foundation.Size(7712, 4352);

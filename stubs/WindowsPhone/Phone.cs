@@ -145,11 +145,3 @@ namespace Microsoft.Phone.Shell
         }
     }
 }
-
-namespace Microsoft.Phone.Info
-{
-    public static class DeviceStatus
-    {
-        public static string DeviceName => Environment.MachineName;
-    }
-}
