@@ -89,10 +89,9 @@ namespace LensApp
             stream.Seek(0, SeekOrigin.Begin);
 
             //Use a helper to share Captured image with Preview page for cropping, reuse, targeting
-            App appInstance = Application.Current as App;
             // This replaces any earlier stream without closing it, so ownership passes to whoever
             // reads CapturedImage.
-            appInstance.CapturedImage = stream;
+            (Application.Current as App).CapturedImage = stream;
             NavigationService.Navigate(new Uri("/Preview.xaml", UriKind.Relative));
 
         }
@@ -152,7 +151,7 @@ namespace LensApp
                         break;
                 }
             }
-            //if the camera is changing, apply oristion on the external camera instance
+            //if the camera is changing, apply orientation on the external camera instance
             if (camera != null)
             {
                 // Sets the angle stored in the encoded photo, not the preview rotation, which
